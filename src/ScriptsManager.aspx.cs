@@ -79,7 +79,7 @@ public partial class Common_ScriptsManager : ProjBasePage
         {
             if (System.IO.Path.GetFileName(fileEntries[i]) != "script.js" && fileEntries[i].Contains(".js") && !fileEntries[i].Contains(".min"))
             {
-                htmlFileList += "<div><input type='checkbox' " + (noSqueeze.Contains(fileEntries[i].Replace(Request.PhysicalApplicationPath + "Scripts\\", "")) ? "checked='checked'" : "") + " class='chkFileList' name='chkFileList" + num + "' id='chkFileList" + num + "' value='" + fileEntries[i] + "' /><label for='chkFileList" + num + "'>" + fileEntries[i].Replace(Request.PhysicalApplicationPath + "Scripts\\", "") + "</label></div>";
+                htmlFileList += "<div><input type='checkbox' " + (noSqueeze.Contains(System.IO.Path.GetFileName(fileEntries[i])) ? "checked='checked'" : "") + " class='chkFileList' name='chkFileList" + num + "' id='chkFileList" + num + "' value='" + fileEntries[i] + "' /><label for='chkFileList" + num + "'>" + System.IO.Path.GetFileName(fileEntries[i]) + "</label></div>";
                 num += 1;
             }
         }
