@@ -23,6 +23,8 @@ p=$(curl -s "$U/ShowInIframe.aspx?url=http%3A%2F%2F127.0.0.1%2Fa%3Fb%3D1%26c%3D2
 check "ShowInIframe: iframe shows url" '[[ $p == *"src=\"http://127.0.0.1/a?b=1&amp;c=2\""* ]]'
 p=$(curl -s "$U/ShowInIframe.aspx")
 check "ShowInIframe: no url, no src" '[[ $p == *"<iframe"* && $p != *"src="* ]]'
+p=$(curl -s "$U/ShowInIframe.aspx?url=javascript%3Avoid(0)")
+check "ShowInIframe: not http(s), no src" '[[ $p == *"<iframe"* && $p != *"src="* ]]'
 
 m=$(combine "t_a.js%7C%7C%7Cjson2.js" 1)
 cp $S/script.js run/script1.js

@@ -19,9 +19,11 @@ public partial class ShowInIframe : ProjBasePage
 	protected void Page_Load(object sender, EventArgs e)
 	{
         string sURL = GetQueryString<string>("url", "", true);
-        if (sURL != "")
+        //只顯示http/https網址，相對網址以本頁網址補成完整網址
+        Uri oURL;
+        if (sURL != "" && Uri.TryCreate(Request.Url, sURL, out oURL) && (oURL.Scheme == Uri.UriSchemeHttp || oURL.Scheme == Uri.UriSchemeHttps))
         {
-            IframePage.Attributes["src"] = sURL;
+            IframePage.Attributes["src"] = oURL.AbsoluteUri;
         }
     }  
 }
