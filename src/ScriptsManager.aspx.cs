@@ -136,8 +136,8 @@ public partial class Common_ScriptsManager : ProjBasePage
                     oPackerEncodings = Dean.Edwards.ECMAScriptPacker.PackerEncoding.Normal;
                     break;
             }
-            Dean.Edwards.ECMAScriptPacker source = new Dean.Edwards.ECMAScriptPacker(oPackerEncodings, true, false);
-            string packedSource = source.Pack(sb.ToString());
+            Dean.Edwards.ECMAScriptPacker oPacker = new Dean.Edwards.ECMAScriptPacker(oPackerEncodings, true, false);
+            string packedSource = oPacker.Pack(sb.ToString());
 
             //補上jquery
             sb = new System.Text.StringBuilder();
